@@ -1,0 +1,25 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class Platform_Moving_X_Controller_K : MonoBehaviour
+{
+    [Header("Об'ект для взаимодействия")]
+    public GameObject Platform;
+
+    [Header("Скорость перемещения")]
+    public float time;
+
+    [Header("куда переместить по х")]
+    public float positionX;
+
+    [Header("Ease методы")]
+    public Ease easyMethodTween;
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Moves to positionX over time seconds. With SetLoops(-1) it restarts from the start
+        // position every time, so it jumps back rather than going back and forth.
+        Platform.transform.DOMoveX(positionX, time).SetEase(easyMethodTween).SetLoops(-1);
+        
+    }
+}
