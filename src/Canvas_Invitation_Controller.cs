@@ -131,7 +131,7 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
             // Hiding also turns the waiting screen off. It must run before the waiting screen is
             // shown again below.
             Show_Canvas_invitation(false, def_someone_text);
-            BYV_ScenesLoader.Instance.Load_Scene("Main", false);
+            SELNONO_ScenesLoader.Instance.Load_Scene("Main", false);
             Show_plashka_waiting(true);
             // Accepting waits 1 s after the load starts.
             DOVirtual.DelayedCall(1, ()=> {
@@ -248,7 +248,7 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
 
             // The scene load waits until the panel has had 0.2 s to slide away. The invitation
             // list opens 1 s after the click.
-            DOVirtual.DelayedCall(0.2f,()=> { BYV_ScenesLoader.Instance.Load_Scene("Main", false); });
+            DOVirtual.DelayedCall(0.2f,()=> { SELNONO_ScenesLoader.Instance.Load_Scene("Main", false); });
             DOVirtual.DelayedCall(1, () => { MultiplayerController.Instance.Show_invitation(); });
         }
     }

@@ -30,6 +30,8 @@ public class EquipOnPlayer1 : MonoBehaviour {
     private void Start() {
         SpawnHat();
         SpawnBow();
+        EquipSkill();
+        LoadWeaponSlots();
     }
 
     public void SpawnHat() {

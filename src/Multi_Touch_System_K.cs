@@ -65,6 +65,7 @@ public class Multi_Touch_System_K : MonoBehaviour
 
                     Vector3 touchpos = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
                     pos1 = new Vector2(touchpos.x, touchpos.y);
+                    pos2 = pos1;
                    // The screen half where the touch starts picks the player: left of world x 0 is
                    // player one, right is player two. Touching exactly at 0 does nothing.
                    if(pos1.x < 0 ) {
@@ -158,6 +159,7 @@ public class Multi_Touch_System_K : MonoBehaviour
 
                     Vector3 touchpos = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
                     pos3 = new Vector2(touchpos.x, touchpos.y);
+                    pos4 = pos3;
                     if(pos3.x < 0 ) {
                         if(AimingVikingsPlayerOne.Instance.is_Dead) return;
 

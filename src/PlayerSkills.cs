@@ -11,7 +11,7 @@ public class PlayerSkills : MonoBehaviour
 {
     public EnergyShield energy_shield;
     public BowShield bow_shield;
-    public FlyingShield flying_shield;
+    public Flying_Shield_K flying_shield;
     /// <summary>
     /// Unlike the other two shields, the flying shield's button is gated only by
     /// flying_shield.is_active, not by a reload flag.

@@ -1,0 +1,7 @@
+public class BowShield : ProtectiveShield
+{
+    protected override void Deactivated()
+    {
+        player_skills.BowShieldDeactivated();
+    }
+}

@@ -1,0 +1,7 @@
+public class EnergyShield : ProtectiveShield
+{
+    protected override void Deactivated()
+    {
+        player_skills.EnergyShieldDeactivated();
+    }
+}

@@ -1,0 +1,14 @@
+// The start: it plays the engine's part. It builds the first scene, then reads commands from standard
+// input, one a line, and prints the game's log as it runs.
+using System;
+using UnityEngine;
+
+bool quit = false;
+Application.quitting += () => quit = true;
+Scenes.Start();
+Console.WriteLine(Commands.help);
+string line;
+while (!quit && (line = Console.ReadLine()) != null)
+{
+    Commands.Run(line);
+}
