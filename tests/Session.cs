@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -16,8 +18,11 @@ public abstract class Session
 
     protected Session()
     {
+        // What the last test left running, such as delayed calls, plays out first.
+        Play("wait 2");
         Time.timeScale = 1;
         PlayerPrefs.DeleteAll();
+        Invitations.pending.Clear();
     }
 
     protected static void Play(string commands)
@@ -26,6 +31,23 @@ public abstract class Session
         {
             Commands.Run(line.Trim());
         }
+    }
+
+    // What the game logs while the commands run.
+    protected static string Log(string commands)
+    {
+        var console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            Play(commands);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
     }
 
     protected static T Find<T>() => Engine.objects.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
