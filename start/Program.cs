@@ -10,5 +10,13 @@ Console.WriteLine(Commands.help);
 string line;
 while (!quit && (line = Console.ReadLine()) != null)
 {
-    Commands.Run(line);
+    // As in the engine, an exception is printed and the game goes on.
+    try
+    {
+        Commands.Run(line);
+    }
+    catch (Exception e)
+    {
+        Console.Error.WriteLine("Exception: " + (e.InnerException ?? e).Message);
+    }
 }

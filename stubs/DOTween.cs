@@ -37,7 +37,7 @@ namespace DG.Tweening
 
         internal static void UpdateAll()
         {
-            foreach (var tween in running.ToArray()) tween.Step();
+            foreach (var tween in running.ToArray()) Engine.Safe(tween.Step);
         }
 
         void Step()

@@ -14,7 +14,6 @@ namespace UnityEngine
         public static Vector2 zero => default;
         public float magnitude => MathF.Sqrt(x * x + y * y);
         public Vector2 normalized => magnitude > 0 ? this * (1 / magnitude) : zero;
-        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator *(Vector2 a, float k) => new Vector2(a.x * k, a.y * k);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
@@ -60,7 +59,6 @@ namespace UnityEngine
     public struct Color32
     {
         public byte r, g, b, a;
-        public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
     }
 
     public struct Rect
