@@ -63,6 +63,7 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
     /// </summary>
     bool status_run_panels = true;
     public bool _status_run_panels { get { return status_run_panels; }  }
+    Tween reset_panel_1;
 
     public void Show_Canvas_invitation(bool stat, string nic_name)
     {
@@ -71,6 +72,10 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
             status_run_panels = false;
             Panel_Blocker.SetActive(!status_run_panels);
             isSingl_Plaer_Scene(true);
+
+            // A reset still pending from the last hide is done now, so it cannot clear this pop-up.
+            reset_panel_1?.Kill();
+            someone_photo.sprite = def_someone_photo;
 
             if (nic_name != string.Empty){
                 // Names longer than 12 characters are cut down, so a 15-character name becomes 9
@@ -109,7 +114,7 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
 
             // The reset waits until well after the 0.2 s slide-out, so the text and picture don't
             // change while the panel is still visible.
-            DOVirtual.DelayedCall(1.5f, () => {
+            reset_panel_1 = DOVirtual.DelayedCall(1.5f, () => {
                 someone_photo.sprite = def_someone_photo;
                 someone_text.text = def_someone_text; });
         }

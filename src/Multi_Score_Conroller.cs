@@ -45,9 +45,12 @@ public class Multi_Score_Conroller : MonoBehaviour
             score_Two_Player++;
             heart_One_Player[score_Two_Player - 1].SetActive(false);
         }
-        if (score_One_Player >= 5 || score_Two_Player >= 5)
+        // Only the point that ends the game starts the winner check. It waits 2 seconds, so the
+        // final score is checked after the delay.
+        if (!over_Game && (score_One_Player >= 5 || score_Two_Player >= 5))
         {
             over_Game = true;
+            StartCoroutine(detectWinner());
         }
         // Each point has a one in four chance of bringing up the bonus heart.
         if (Random.value <= 0.25f)
@@ -55,10 +58,6 @@ public class Multi_Score_Conroller : MonoBehaviour
             Bonus_Heart_MultiPlayer.Instance.VisibleHeart();
         }
         HeartAnimation();
-
-        // One check is started per point. Each one waits 2 seconds, so the final score is checked
-        // after the delay.
-        StartCoroutine(detectWinner());
 
     }
 

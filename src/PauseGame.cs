@@ -41,7 +41,7 @@ public class PauseGame : MonoBehaviour
     {
         if (!isPaused)
         {
-            AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
+            using AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
             jc.CallStatic("onGamePause");
 
             isPaused = true;
@@ -63,7 +63,7 @@ public class PauseGame : MonoBehaviour
         }
         else
         {
-            AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
+            using AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
             jc.CallStatic("onGameResume");
 
             isPaused = false;
@@ -104,10 +104,11 @@ public class PauseGame : MonoBehaviour
             pause_button.SetActive(false);
 
             // Time is kept running for one second before it is frozen, so panel tweens can play.
-            // The delayed call runs on scaled time, which is still 1 when it is scheduled.
+            // The delayed call runs on scaled time, which is still 1 when it is scheduled, and
+            // freezes nothing if the game was resumed in that second.
             Time.timeScale = 1;
 
-            DOVirtual.DelayedCall(1, () => { Time.timeScale = 0;});
+            DOVirtual.DelayedCall(1, () => { if (isPaused) Time.timeScale = 0;});
         }
         else
         {
@@ -134,7 +135,7 @@ public class PauseGame : MonoBehaviour
 
     public void Reload()
     {
-        AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
         jc.CallStatic("onPlayAgain");
 
         GlobalVariables.is_exit_or_reload = true;
@@ -147,7 +148,7 @@ public class PauseGame : MonoBehaviour
 
     public void ReloadTwoPlayer()
     {
-        AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
         jc.CallStatic("onPlayAgain");
 
         Assets.All_Scripts.Status_Scene.Inst.count_load_level1_scene++;
@@ -243,14 +244,14 @@ public class PauseGame : MonoBehaviour
 
         if(GlobalVariables.background_id == 0)
         {
-            AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
+            using AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
             jc.CallStatic("onHideBanner");
 
             background_text.text = "bg\noff";
         }
         else
         {
-            AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
+            using AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
             jc.CallStatic("onHideBanner");
 
             background_text.text = "bg\n" + GlobalVariables.background_id;

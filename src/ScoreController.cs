@@ -146,7 +146,7 @@ public class ScoreController : MonoBehaviour
 
             share_button.SetActive(false);
 
-            AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
+            using AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
             jc.CallStatic("onShowVideo", "UptadeBestScore");
         }
     }

@@ -51,7 +51,7 @@ public class SingleGameController_1 : MonoBehaviour
 
     void GameOver()
     {
-        AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
         jc.CallStatic("onGameOver");
 
         isGameOver = true;

@@ -34,6 +34,7 @@ namespace DG.Tweening
         // -1 loops for ever; each loop starts again from the start value.
         public Tween SetLoops(int loops) { this.loops = loops; return this; }
         public Tween OnComplete(TweenCallback action) { on_complete = action; return this; }
+        public void Kill() => running.Remove(this);
 
         internal static void UpdateAll()
         {

@@ -212,11 +212,12 @@ namespace UnityEngine
     }
 
     /// <summary>Stand-in for the phone side's ad and event hooks: it logs each call.</summary>
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         readonly string class_name;
         public AndroidJavaClass(string class_name) { this.class_name = class_name; }
         public void CallStatic(string method, params object[] args) => Debug.Log($"[{class_name}] {method}({string.Join(", ", args)})");
+        public void Dispose() { }
     }
 
     /// <summary>Stand-in for the game service's leaderboards: each board keeps its best score.</summary>
