@@ -71,7 +71,7 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
         {
             status_run_panels = false;
             Panel_Blocker.SetActive(!status_run_panels);
-            isSingl_Plaer_Scene(true);
+            Pause_if_single_player_scene(true);
 
             // A reset still pending from the last hide is done now, so it cannot clear this pop-up.
             reset_panel_1?.Kill();
@@ -80,7 +80,7 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
             if (nic_name != string.Empty){
                 // Names longer than 12 characters are cut down, so a 15-character name becomes 9
                 // characters plus "...". Null gives an empty name with the suffix.
-                someone_text.text = Get_12_Chars(nic_name)+""+ plus_someone_text;
+                someone_text.text = Get_12_Chars(nic_name)+ plus_someone_text;
             }
             else{
                 someone_text.text = def_someone_text;
@@ -102,7 +102,7 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
         {
             status_run_panels = true;
             Panel_Blocker.SetActive(!status_run_panels);
-            isSingl_Plaer_Scene(false);
+            Pause_if_single_player_scene(false);
 
             // Restores normal time in case the level was paused while the pop-up was up.
             Time.timeScale = 1;
@@ -127,7 +127,7 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
         {
             status_click_button_play = false;
             My_GoogleAnalytics.Instance.Click_Play_Invitation();
-            isSingl_Plaer_Scene(false);
+            Pause_if_single_player_scene(false);
             Time.timeScale = 1;
             // These flags are set before the scene load starts, so they are in place when "Main"
             // comes up.
@@ -150,7 +150,7 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
         {
             status_click_button_close = false;
             Show_plashka_waiting(false);
-            isSingl_Plaer_Scene(false);
+            Pause_if_single_player_scene(false);
             Time.timeScale = 1;
             Show_Canvas_invitation(false,def_someone_text);
             // With stat false the pop-up closes without sending a refusal.
@@ -163,18 +163,13 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
         }
     }
 
-    public void Change_Avatar(Texture2D get_sprites2d)
+    public void Change_Avatar(Texture2D avatar_texture)
     {
-        Sprite sprer = null;
-
-        Texture2D spriteTexture = get_sprites2d;
-        Rect _rect = new Rect(0, 0, spriteTexture.width, spriteTexture.height);
-        Sprite sprite = Sprite.Create(spriteTexture, _rect, new Vector2(0, 0), 2f);
-
-        sprer = Sprite.Create(spriteTexture, _rect, new Vector2(0, 0), 0.01f);
-        if (sprer!=null){
-            someone_photo.sprite = sprer;
-            Debug.Log(">>>>>>>>>>>>>>>>>>>>>>>>> ПРИШЛО АВАТАР ПОЗЖЕ И ПРИСОИЛИ  не ноль3333<<<<<<<<<<<<<<<<<<<<<<<<<<"+sprer);
+        Rect rect = new Rect(0, 0, avatar_texture.width, avatar_texture.height);
+        Sprite avatar = Sprite.Create(avatar_texture, rect, Vector2.zero, 0.01f);
+        if (avatar!=null){
+            someone_photo.sprite = avatar;
+            Debug.Log(">>>>>>>>>>>>>>>>>>>>>>>>> ПРИШЛО АВАТАР ПОЗЖЕ И ПРИСОИЛИ  не ноль3333<<<<<<<<<<<<<<<<<<<<<<<<<<"+avatar);
         }
         else{
             Debug.Log(">>>>>>>>>>>>>>>>>>>>>>>>> ПРИШЛО АВАТАР ПОЗЖЕ И ПРИСОИЛИ  NULL   <<<<<<<<<<<<<<<<<<<<<<<<<<<<<");
@@ -187,11 +182,11 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
             if (status){
                 Wait_plashka.SetActive(true);
                 Panel_Blocker.SetActive(true);
-                isSingl_Plaer_Scene(true);
+                Pause_if_single_player_scene(true);
             }else{
                 Wait_plashka.SetActive(false);
                 Panel_Blocker.SetActive(false);
-                isSingl_Plaer_Scene(false);
+                Pause_if_single_player_scene(false);
                 Time.timeScale = 1;
             }
     }
@@ -204,7 +199,7 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
         if (stat && status_run_panels){
             status_run_panels = false;
             Panel_Blocker.SetActive(!status_run_panels);
-            isSingl_Plaer_Scene(true);
+            Pause_if_single_player_scene(true);
 
             // A count of 0 shows the generic text, and Click_Button_Show passes 0 when hiding.
             if (count != 0) {
@@ -228,7 +223,7 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
         else{
             status_run_panels = true;
             Panel_Blocker.SetActive(!status_run_panels);
-            isSingl_Plaer_Scene(false);
+            Pause_if_single_player_scene(false);
 
             panel_2
                 .DOLocalMove(start_pos, 0.2f, false)
@@ -246,7 +241,7 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
             Status_Scene.Inst.status_create_inv_native_rezult = true;
 
             Show_More_invitation(false, 0);
-            isSingl_Plaer_Scene(false);
+            Pause_if_single_player_scene(false);
             Time.timeScale = 1;
 
             Show_plashka_waiting(true);
@@ -264,7 +259,7 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
 
             Show_plashka_waiting(false);
             Show_More_invitation(false, 0);
-            isSingl_Plaer_Scene(false);
+            Pause_if_single_player_scene(false);
             Time.timeScale = 1;
 
             if (stat){
@@ -285,8 +280,7 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
             // empty string.
             if (str.Length<=12){
                 us_name = str;
-            }else
-            if (str.Length > 12){
+            }else{
                 us_name = str.Substring(0, 9);
                 us_name += "...";
             }
@@ -294,13 +288,12 @@ public class Canvas_Invitation_Controller : MonoBehaviour {
         return us_name;
     }
 
-    void isSingl_Plaer_Scene(bool version)
+    void Pause_if_single_player_scene(bool pause)
     {
         // Pausing only applies in the single-player scene "level1". In other scenes this does
         // nothing.
         if (Application.loadedLevelName == "level1"){
-            if (version){ PauseGame.instance.Pause_if_invitation(true); }
-            else { PauseGame.instance.Pause_if_invitation(false); }
+            PauseGame.instance.Pause_if_invitation(pause);
         }
     }
 }
