@@ -85,9 +85,9 @@ public class PauseGame : MonoBehaviour
         }
     }
 
-    public void Pause_if_invitation(bool version)
+    public void Pause_if_invitation(bool pause)
     {
-        if (version == true)
+        if (pause)
         {
             isPaused = true;
 
@@ -139,8 +139,7 @@ public class PauseGame : MonoBehaviour
         jc.CallStatic("onPlayAgain");
 
         GlobalVariables.is_exit_or_reload = true;
-        GameInventoryPanel.instance.player_weapons.SaveWeapons
-        ();
+        GameInventoryPanel.instance.player_weapons.SaveWeapons();
         Assets.All_Scripts.Status_Scene.Inst.count_load_level1_scene++;
          // Time.timeScale is restored so the next scene does not start frozen after a pause.
          Time.timeScale = 1;
@@ -228,13 +227,13 @@ public class PauseGame : MonoBehaviour
 
     public void Sound()
     {
-        GlobalVariables.sound = GlobalVariables.sound ? false : true;
+        GlobalVariables.sound = !GlobalVariables.sound;
         SwitchSetting();
     }
 
     public void Music()
     {
-        GlobalVariables.music = GlobalVariables.music ? false : true;
+        GlobalVariables.music = !GlobalVariables.music;
         SwitchSetting();
     }
 
