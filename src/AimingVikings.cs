@@ -46,7 +46,7 @@ public abstract class AimingVikings : MonoBehaviour
         }
     }
 
-    public void RotateAimingBlog(Vector2 start, Vector2 current)
+    public void RotateAiming(Vector2 start, Vector2 current)
     {
         aim = start - current;
         spear.transform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(aim.y, aim.x) * Mathf.Rad2Deg);

@@ -43,26 +43,21 @@ public class Multi_Touch_System_K : MonoBehaviour
                 secondtap = true;
             }
 
-            Touch TOUCH = Input.GetTouch(i);
+            Touch touch = Input.GetTouch(i);
             if (i == 0 && firsttap == true)
             {
                 firsttap = false;
-                fid1 = TOUCH.fingerId;
+                fid1 = touch.fingerId;
             }
             if (i == 1 && secondtap == true)
             {
                 secondtap = false;
-                fid2 = TOUCH.fingerId;
+                fid2 = touch.fingerId;
             }
-            if (TOUCH.fingerId == fid1)
+            if (touch.fingerId == fid1)
             {
                 if (Input.GetTouch(i).phase == TouchPhase.Began)
                 {
-                    // Clears the old x values so that a Moved or Ended event from the previous
-                    // drag cannot pick a side here.
-                    pos1 = new Vector2(0, pos1.y);
-                    pos2 = new Vector2(0, pos2.y);
-
                     Vector3 touchpos = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
                     pos1 = new Vector2(touchpos.x, touchpos.y);
                     pos2 = pos1;
@@ -105,7 +100,7 @@ public class Multi_Touch_System_K : MonoBehaviour
                         if (AimingVikingsPlayerOne.Instance.isAiming == false)
                             return;
                         
-                        AimingVikingsPlayerOne.Instance.RotateAimingBlog(pos1, pos2);
+                        AimingVikingsPlayerOne.Instance.RotateAiming(pos1, pos2);
                     }
                       else if(pos1.x < pos2.x) {
                          if(AimingVikingsPlayerTwo.Instance.is_Dead) return;
@@ -113,7 +108,7 @@ public class Multi_Touch_System_K : MonoBehaviour
                         if (AimingVikingsPlayerTwo.Instance.isAiming == false)
                             return;
                         
-                        AimingVikingsPlayerTwo.Instance.RotateAimingBlog(pos1, pos2);
+                        AimingVikingsPlayerTwo.Instance.RotateAiming(pos1, pos2);
                     }
 
                 }
@@ -150,13 +145,10 @@ public class Multi_Touch_System_K : MonoBehaviour
 
                 }
             }
-            if (TOUCH.fingerId == fid2)
+            if (touch.fingerId == fid2)
             {
                 if (Input.GetTouch(i).phase == TouchPhase.Began)
                 {
-                    pos3 = new Vector2(0, pos3.y);
-                    pos4 = new Vector2(0, pos4.y);
-
                     Vector3 touchpos = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
                     pos3 = new Vector2(touchpos.x, touchpos.y);
                     pos4 = pos3;
@@ -191,7 +183,7 @@ public class Multi_Touch_System_K : MonoBehaviour
                         if (AimingVikingsPlayerOne.Instance.isAiming == false)
                             return;
               
-                        AimingVikingsPlayerOne.Instance.RotateAimingBlog(pos3, pos4);
+                        AimingVikingsPlayerOne.Instance.RotateAiming(pos3, pos4);
 
                     } else if(pos3.x < pos4.x) {
 
@@ -200,7 +192,7 @@ public class Multi_Touch_System_K : MonoBehaviour
                         if (AimingVikingsPlayerTwo.Instance.isAiming == false)
                             return;
                         
-                        AimingVikingsPlayerTwo.Instance.RotateAimingBlog(pos3, pos4);                   
+                        AimingVikingsPlayerTwo.Instance.RotateAiming(pos3, pos4);                   
                     }
 
                 }
