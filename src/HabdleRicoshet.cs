@@ -2,17 +2,17 @@ using UnityEngine;
 
 public class HabdleRicoshet : MonoBehaviour
 {
+    public AxeController controllerD;
+    public GameObject blade;
     /// <summary>
     /// Marks that contact is already being handled, so HandleContact starts at most once per
     /// object.
     /// </summary>
-    public AxeController controllerD;
-    public GameObject blade;
-    bool isAct;
+    bool is_handling_contact;
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if(isAct)
+        if(is_handling_contact)
         {
             return;
         }
@@ -25,9 +25,9 @@ public class HabdleRicoshet : MonoBehaviour
         // and the bonus heart; anything else starts the contact handling.
         if (other.gameObject != blade
         && other.tag != "p_arms" && other.tag != "Player" && other.tag != "Arrow" && other.tag != "Untagged"
-        && other.tag != "e_arms" && other.tag != "bonusHP" && !isAct)
+        && other.tag != "e_arms" && other.tag != "bonusHP" && !is_handling_contact)
         {
-            isAct = true;
+            is_handling_contact = true;
             StartCoroutine(controllerD.HandleContact(other.gameObject));
 
         }
@@ -39,7 +39,7 @@ public class HabdleRicoshet : MonoBehaviour
     /// </summary>
     private void OnTriggerStay2D(Collider2D other)
     {
-        if(isAct)
+        if(is_handling_contact)
         {
             return;
         }
@@ -50,9 +50,9 @@ public class HabdleRicoshet : MonoBehaviour
 
         if (other.gameObject != blade
         && other.tag != "p_arms" && other.tag != "Player" && other.tag != "Arrow" && other.tag != "Untagged"
-        && other.tag != "e_arms" && other.tag != "bonusHP" && !isAct)
+        && other.tag != "e_arms" && other.tag != "bonusHP" && !is_handling_contact)
         {
-            isAct = true;
+            is_handling_contact = true;
             StartCoroutine(controllerD.HandleContact(other.gameObject));
 
         }
