@@ -47,7 +47,7 @@ public class Multi_Score_Conroller : MonoBehaviour
         }
         // Only the point that ends the game starts the winner check. It waits 2 seconds, so the
         // final score is checked after the delay.
-        if (!over_Game && (score_One_Player >= 5 || score_Two_Player >= 5))
+        if (!over_Game && (score_One_Player >= max_Hp_Two_player || score_Two_Player >= max_Hp_One_Player))
         {
             over_Game = true;
             StartCoroutine(detectWinner());
@@ -65,7 +65,7 @@ public class Multi_Score_Conroller : MonoBehaviour
         
         yield return new WaitForSeconds( 2f);
 
-        if (score_One_Player >= 5 && score_Two_Player < 5) {
+        if (score_One_Player >= max_Hp_Two_player && score_Two_Player < max_Hp_One_Player) {
             // If the winning player is not currently in the scene, a new one is spawned and moved
             // up so the win can be shown on it.
             if(!AimingVikingsPlayerOne.Instance) {
@@ -87,7 +87,7 @@ public class Multi_Score_Conroller : MonoBehaviour
             ScoreController.instance.ShowGameOverCanvasMutiplayer();
 
         }
-        else if (score_Two_Player >= 5 && score_One_Player < 5) {
+        else if (score_Two_Player >= max_Hp_One_Player && score_One_Player < max_Hp_Two_player) {
             if(!AimingVikingsPlayerTwo.Instance) {
                 GameObject gm = Instantiate(
                     Multi_Spawn_Controller.Instance.Player_Two,
@@ -106,7 +106,7 @@ public class Multi_Score_Conroller : MonoBehaviour
 
             ScoreController.instance.ShowGameOverCanvasMutiplayer();
         }
-       else if (score_One_Player >= 5 && score_Two_Player >= 5)
+       else if (score_One_Player >= max_Hp_Two_player && score_Two_Player >= max_Hp_One_Player)
         {
             
             if(!AimingVikingsPlayerTwo.Instance && !AimingVikingsPlayerOne.Instance){
